@@ -1,0 +1,29 @@
+using System.ComponentModel.DataAnnotations;
+using System.Web;
+using System.Web.Mvc;
+using TelerikMvcApplication3.Models;
+
+namespace TelerikMvcApplication3.Controllers
+{
+    public class AdministratorController : Controller
+    {
+        // GET: /Administrator/Details/5
+
+        public ActionResult Details(int id)
+        {
+            // The collection initializer adds to the list the constructor creates, since Children
+            // has a private setter. The id argument is never applied, so ParentID stays 0 for
+            // every request.
+            return View(new Parent
+            {
+                Children =
+                    {
+                        new Child{ ChildID = 2 },
+                        new Child{ ChildID = 3 },
+                        new Child{ ChildID = 4 },
+                        new Child{ ChildID = 5 }
+                    }
+            });
+        }
+    }
+}
