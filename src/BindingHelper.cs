@@ -8,7 +8,6 @@ namespace TelerikMvcApplication3
     using System.Linq;
     using System.Collections.Generic;
     using Telerik.Web.Mvc;
-    using Telerik.Web.Mvc.Extensions;
     using System.Collections;
     using Telerik.Web.Mvc.Infrastructure;
 

@@ -12,10 +12,10 @@ namespace TelerikMvcApplication3.Controllers
         public ActionResult Details(int id)
         {
             // The collection initializer adds to the list the constructor creates, since Children
-            // has a private setter. The id argument is never applied, so ParentID stays 0 for
-            // every request.
+            // has a private setter.
             return View(new Parent
             {
+                ParentID = id,
                 Children =
                     {
                         new Child{ ChildID = 2 },

@@ -1,0 +1,1 @@
+<%@ Application Inherits="TelerikMvcApplication3.MvcApplication" Language="C#" %>
