@@ -1,7 +1,7 @@
 // Stand-in for the client script of Telerik Extensions for ASP.NET MVC's grid, which no registry
 // here serves: posts page, size, orderBy, groupBy and filter to the select action and draws the answer.
 function grid(o) {
-  var table = document.getElementById(o.name), cols = o.columns, page = 1, sort = [], groups = [], filters = {};
+  var table = document.getElementById(o.name), cols = o.columns, page = 1, pages = 1, sort = [], groups = [], filters = {};
   var ops = ['eq', 'ne', 'startswith', 'endswith', 'contains'];
   function esc(v) {
     return String(v == null ? '' : v).replace(/[&<>"']/g, function (c) { return '&#' + c.charCodeAt(0) + ';'; });
@@ -40,7 +40,8 @@ function grid(o) {
     }).join('');
   }
   function draw(result) {
-    var html = '', pages = Math.max(1, Math.ceil(result.Total / o.pageSize));
+    var html = '';
+    pages = Math.max(1, Math.ceil(result.Total / o.pageSize));
     if (o.groupable) html += '<tr><td colspan="' + cols.length + '">Group by: ' + cols.filter(function (c) { return c.Groupable; }).map(function (c) {
       return '<button data-group="' + c.Member + '">' + (groups.some(function (d) { return d.member == c.Member; }) ? '&#10003; ' : '') + esc(c.Title) + '</button>';
     }).join(' ') + '</td></tr>';
@@ -58,7 +59,6 @@ function grid(o) {
     if (o.pageable) html += '<tr><td colspan="' + cols.length + '"><button data-page="-1">&lt;</button> page ' + page +
       ' of ' + pages + ' <button data-page="1">&gt;</button></td></tr>';
     table.innerHTML = html;
-    table.pages = pages;
   }
   table.onclick = function (e) {
     var data = e.target.dataset, c = cols[data.sort], g = data.group, step = +data.page;
@@ -69,7 +69,7 @@ function grid(o) {
       var kept = groups.filter(function (d) { return d.member != g; });
       groups = kept.length < groups.length ? kept : groups.concat([{ member: g, dir: 'asc' }]);
       page = 1;
-    } else if (step && page + step >= 1 && page + step <= table.pages) {
+    } else if (step && page + step >= 1 && page + step <= pages) {
       page += step;
     } else return;
     load();
