@@ -33,21 +33,21 @@ namespace TelerikMvcApplication3
                     {
                         case FilterOperator.EndsWith:
                                 // Rules apply when the query is enumerated, not here. A missing
-                                // key or a non-string value in the row or filter throws at that
-                                // point.
-                                data = data.Where(entry => ((string)entry[filter.Member]).EndsWith((string)filter.Value));
+                                // key throws at that point; values of any type, such as Number
+                                // and Date, are compared as their text.
+                                data = data.Where(entry => Convert.ToString(entry[filter.Member]).EndsWith(Convert.ToString(filter.Value)));
                             break;
                         case FilterOperator.Contains:
-                                data = data.Where(entry => ((string)entry[filter.Member]).Contains((string)filter.Value));
+                                data = data.Where(entry => Convert.ToString(entry[filter.Member]).Contains(Convert.ToString(filter.Value)));
                             break;
                         case FilterOperator.IsEqualTo:
-                                data = data.Where(entry => ((string)entry[filter.Member]).Equals((string)filter.Value));
+                                data = data.Where(entry => Convert.ToString(entry[filter.Member]).Equals(Convert.ToString(filter.Value)));
                             break;
                         case FilterOperator.StartsWith:
-                                data = data.Where(entry => ((string)entry[filter.Member]).StartsWith((string)filter.Value));
+                                data = data.Where(entry => Convert.ToString(entry[filter.Member]).StartsWith(Convert.ToString(filter.Value)));
                             break;
                         case FilterOperator.IsNotEqualTo:
-                                data = data.Where(entry => !((string)entry[filter.Member]).Equals((string)filter.Value));
+                                data = data.Where(entry => !Convert.ToString(entry[filter.Member]).Equals(Convert.ToString(filter.Value)));
                             break;
                     }
                 }
@@ -123,9 +123,9 @@ namespace TelerikMvcApplication3
             // Sort by GroupDescriptors
             if (groupDescriptors.Any())
             {
-                // Group members are added in reverse, so the first group descriptor is the last
-                // sort added.
-                foreach (var groupDescriptor in groupDescriptors.Reverse())
+                // Group members are added first, in order, so the first group descriptor is the
+                // main sort key and the sort descriptors only order the rows within the groups.
+                foreach (var groupDescriptor in groupDescriptors)
                 {
                     data = data.AddSortExpression(groupDescriptor.SortDirection, groupDescriptor.Member);
                 }
@@ -145,15 +145,17 @@ namespace TelerikMvcApplication3
 
         private static IQueryable<Dictionary<string, object>> AddSortExpression(this IQueryable<Dictionary<string, object>> data, ListSortDirection sortDirection, string memberName)
         {
+            // Once the query is sorted, each further member only breaks the ties of the keys before it.
+            var sorted = data.Expression.Type == typeof(IOrderedQueryable<Dictionary<string, object>>);
             if (sortDirection == ListSortDirection.Ascending)
             {
                 // The row value is compared as an object, so values under one member need to be
                 // mutually comparable.
-                data = data.OrderBy(order => order[memberName]);
+                data = sorted ? ((IOrderedQueryable<Dictionary<string, object>>)data).ThenBy(order => order[memberName]) : data.OrderBy(order => order[memberName]);
             }
             else
             {
-                data = data.OrderByDescending(order => order[memberName]);
+                data = sorted ? ((IOrderedQueryable<Dictionary<string, object>>)data).ThenByDescending(order => order[memberName]) : data.OrderByDescending(order => order[memberName]);
             }
 
             return data;

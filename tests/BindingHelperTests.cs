@@ -59,17 +59,16 @@ public class BindingHelperTests
     }
 
     [Fact]
-    public void SortsAreAddedAfterGroupsSoTheLastAddedLeads()
+    public void GroupsLeadThenEachSortInItsOrder()
     {
-        var groups = new List<GroupDescriptor>
+        var groups = new List<GroupDescriptor> { new GroupDescriptor { Member = "Country" } };
+        var sorts = new List<SortDescriptor>
         {
-            new GroupDescriptor { Member = "Country" },
-            new GroupDescriptor { Member = "Abr", SortDirection = ListSortDirection.Descending }
+            new SortDescriptor { Member = "Abr", SortDirection = ListSortDirection.Descending },
+            new SortDescriptor { Member = "Number" }
         };
-        var sorts = new List<SortDescriptor> { new SortDescriptor { Member = "Number", SortDirection = ListSortDirection.Descending } };
-        var rows = Rows("a/B/1", "b/B/2", "a/A/2", "b/A/1", "b/A/2");
-        Assert.Equal("b,a,b,b,a", Abrs(rows.ApplySorting(groups, sorts)));
-        Assert.Equal("b,b,a,b,a", Abrs(rows.ApplySorting(groups, new List<SortDescriptor>())));
+        var sorted = Rows("a/B/1", "b/B/2", "a/A/2", "b/A/3", "b/A/1").ApplySorting(groups, sorts);
+        Assert.Equal("b1,b3,a2,b2,a1", string.Join(",", sorted.Select(row => row["Abr"] + "" + row["Number"])));
     }
 
     [Fact]

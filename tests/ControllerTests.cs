@@ -28,16 +28,17 @@ public class ControllerTests
     public void CustomBindingFiltersSortsPagesAndGroups()
     {
         var command = new GridCommand { Page = 2, PageSize = 5 };
-        command.FilterDescriptors.Add(new FilterDescriptor { Member = "Country", Operator = FilterOperator.StartsWith, Value = "U" });
+        command.FilterDescriptors.Add(new FilterDescriptor { Member = "Number", Operator = FilterOperator.StartsWith, Value = "1" });
         command.SortDescriptors.Add(new SortDescriptor { Member = "Number", SortDirection = ListSortDirection.Descending });
         command.GroupDescriptors.Add(new GroupDescriptor { Member = "Country" });
 
         var model = (GridModel)((ViewResult)new HomeController()._CustomBinding(command)).Model;
 
-        Assert.Equal(DataCache.RowCount, model.Total);
-        var group = Assert.Single(model.Data.Cast<AggregateFunctionsGroup>());
-        Assert.Equal("United Kingdom", group.Key);
-        Assert.Equal(new object[] { 9, 8, 7, 6 }, group.Items.Cast<Dictionary<string, object>>().Select(row => row["Number"]));
+        // 1 and 10 to 19 pass; page 1 holds France's 13 to 10 and Germany's 1.
+        Assert.Equal(11, model.Total);
+        var groups = model.Data.Cast<AggregateFunctionsGroup>().ToList();
+        Assert.Equal(new object[] { "Italy", "USA" }, groups.Select(g => g.Key));
+        Assert.Equal(new object[] { 16, 15, 14, 19, 18 }, groups.SelectMany(g => g.Items.Cast<Dictionary<string, object>>()).Select(row => row["Number"]));
     }
 
     [Fact]

@@ -15,7 +15,7 @@ namespace TelerikMvcApplication3.Controllers
 {
     public class HomeController : Controller
     {
-        private static int count;
+        private int count;
         public ActionResult Index()
         {
             ViewData["total"] = 0;
@@ -34,26 +34,24 @@ namespace TelerikMvcApplication3.Controllers
         public ActionResult _CustomBinding(GridCommand command)
         {
             var data = GetFormatedData(command);
-            ViewData["total"] = DataCache.RowCount;
+            ViewData["total"] = count;
 
             return View(new GridModel
             {
                 Data = data,
-                Total = DataCache.RowCount
+                Total = count
             });
         }
 
-        private static IEnumerable GetFormatedData(GridCommand command)
+        private IEnumerable GetFormatedData(GridCommand command)
         {
             var data = GetData(command).AsQueryable();
-            // Static field shared by all requests; each call overwrites it with the unfiltered row
-            // count.
-            count = data.Count();  //The count variable stores the original number of records
             var ds = new DataSet();
 
             // Order matters: filter, then sort, then page, so the page holds the right rows of the
             // filtered, ordered set. Grouping comes last and groups only that page.
             data = BindingHelper.ApplyFiltering(data, command.FilterDescriptors);
+            count = data.Count();  //The count variable stores the number of records that pass the filters, for the pager
             data = BindingHelper.ApplySorting(data, command.GroupDescriptors, command.SortDescriptors);
             data = BindingHelper.ApplyPaging(data, command.Page, command.PageSize);
             if (command.GroupDescriptors.Any())

@@ -21,11 +21,6 @@ namespace TelerikMvcApplication3.Models
             get { return FullTable.Clone(); }
         }
 
-        public static int RowCount
-        {
-            get { return FullTable.Rows.Count; }
-        }
-
         private static DataTable Load()
         {
             var table = new DataTable("Names");
