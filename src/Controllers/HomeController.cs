@@ -46,7 +46,6 @@ namespace TelerikMvcApplication3.Controllers
         private IEnumerable GetFormatedData(GridCommand command)
         {
             var data = GetData(command).AsQueryable();
-            var ds = new DataSet();
 
             // Order matters: filter, then sort, then page, so the page holds the right rows of the
             // filtered, ordered set. Grouping comes last and groups only that page.
