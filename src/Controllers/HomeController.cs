@@ -20,10 +20,10 @@ namespace TelerikMvcApplication3.Controllers
         {
             ViewData["total"] = 0;
 
-            ViewModel person = new ViewModel();
-            person.Data = DataCache.NameTable;
-            person.Columns = columns();
-            return View(person);
+            ViewModel model = new ViewModel();
+            model.Data = DataCache.NameTable;
+            model.Columns = columns();
+            return View(model);
         }
 
         /// <summary>
