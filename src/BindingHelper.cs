@@ -68,11 +68,11 @@ namespace TelerikMvcApplication3
                 var descriptor = groupDescriptor;
                 if (selector == null)
                 {
-                    selector = (orders => BuildInnerGroup(orders, o => o[descriptor.Member]));
+                    selector = (entries => BuildInnerGroup(entries, entry => entry[descriptor.Member]));
                 }
                 else
                 {
-                    selector = BuildGroup(o => o[descriptor.Member], selector);
+                    selector = BuildGroup(entry => entry[descriptor.Member], selector);
                 }
             }
 
@@ -151,11 +151,11 @@ namespace TelerikMvcApplication3
             {
                 // The row value is compared as an object, so values under one member need to be
                 // mutually comparable.
-                data = sorted ? ((IOrderedQueryable<Dictionary<string, object>>)data).ThenBy(order => order[memberName]) : data.OrderBy(order => order[memberName]);
+                data = sorted ? ((IOrderedQueryable<Dictionary<string, object>>)data).ThenBy(entry => entry[memberName]) : data.OrderBy(entry => entry[memberName]);
             }
             else
             {
-                data = sorted ? ((IOrderedQueryable<Dictionary<string, object>>)data).ThenByDescending(order => order[memberName]) : data.OrderByDescending(order => order[memberName]);
+                data = sorted ? ((IOrderedQueryable<Dictionary<string, object>>)data).ThenByDescending(entry => entry[memberName]) : data.OrderByDescending(entry => entry[memberName]);
             }
 
             return data;
